@@ -1,0 +1,53 @@
+using System;
+using MetadataStore;
+using MetadataStore.FBDB;
+
+namespace QueryConditions
+{
+    /// <summary>
+    /// Joins two filters with an operator, testing records in memory through Check and building
+    /// query text through GetQueryCondition.
+    /// </summary>
+    internal sealed class ColumnQueryFilter<TEntity> : MetadataStore.FBDB.Filter<TEntity> where TEntity : class
+    {
+        private readonly IFilter<TEntity> _left;
+
+        private readonly IOperator<TEntity> _operator;
+
+        private readonly IFilter<TEntity> _right;
+
+        public ColumnQueryFilter(IFilter<TEntity> o, IFilter<TEntity> al, IOperator<TEntity> am)
+        {
+            this._left = o;
+            this._right = al;
+            this._operator = am;
+        }
+
+        public override string ColumnName
+        {
+            get
+            {
+                throw new System.NotImplementedException();
+            }
+        }
+
+        public override bool Check(TEntity entity)
+        {
+            return _operator.Evaluate(_left, _right, entity);
+        }
+
+        public override string GetQueryCondition()
+        {
+            // The condition is left text, the operator's string form, then right text, with no
+            // spaces added.
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}{2}", ColumnQueryFilter<TEntity>.GetCondition(_left), _operator, ColumnQueryFilter<TEntity>.GetCondition(_right));
+        }
+
+        private static string GetCondition(IFilter<TEntity> o)
+        {
+            // Both sides must implement IQueryConditionBuilder; any other filter makes this cast
+            // throw InvalidCastException.
+            return ((IQueryConditionBuilder)o).GetQueryCondition();
+        }
+    }
+}

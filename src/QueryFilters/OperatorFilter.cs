@@ -1,0 +1,33 @@
+using MetadataStore;
+using Operators;
+
+namespace QueryFilters
+{
+    /// <summary>
+    /// Wraps another operator so it can be used where an OperatorBase is expected; evaluation is
+    /// delegated unchanged to that operator.
+    /// </summary>
+    internal sealed class OperatorFilter<TEntity> : OperatorBase<TEntity> where TEntity : class
+    {
+        private readonly IOperator<TEntity> _operator;
+
+        public OperatorFilter(IOperator<TEntity> o)
+        {
+            this._operator = o;
+        }
+
+        public override bool Evaluate(IFilter<TEntity> filter, IFilter<TEntity> nextFilter, TEntity currentEntity)
+        {
+            return _operator.Evaluate(filter, nextFilter, currentEntity);
+        }
+
+        /// <summary>
+        /// Contributes no text, so this wrapper adds nothing when its string form is placed in a
+        /// query condition.
+        /// </summary>
+        public override string ToString()
+        {
+            return "";
+        }
+    }
+}
