@@ -20,7 +20,7 @@ namespace Metadata.Storage
 	/// that they want and hence the functioning of our library should not depend on the implementation of 
 	/// concrete data access layer itself.
 	/// </summary>
-	internal sealed class SqliteMetadataStore<TMetadata> : IMetadataStore<TMetadata>, IDisposable
+	public sealed class SqliteMetadataStore<TMetadata> : IMetadataStore<TMetadata>, IDisposable
 	where TMetadata : class, new()
 	{
 		#region Private Fields

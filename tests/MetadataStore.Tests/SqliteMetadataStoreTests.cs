@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Linq;
+using DatabaseManagerSQLite;
+using Metadata.Storage;
+using Xunit;
+
+namespace MetadataStore.Tests
+{
+    /// <summary>
+    /// Runs each job of the store on an in-memory SQLite database.
+    /// </summary>
+    public sealed class SqliteMetadataStoreTests : IDisposable
+    {
+        private static readonly DateTime Created = new DateTime(2026, 12, 13, 10, 30, 15, 250);
+        private static readonly FileFilter Medium = new FileFilter("Size", "Size > 100", f => f.Size > 100);
+
+        private readonly DMLManager dmlManager = new DMLManager("Data Source=:memory:");
+        private readonly SqliteMetadataStore<FileMetadata> store;
+        private readonly List<object> events = new List<object>();
+
+        public SqliteMetadataStoreTests()
+        {
+            using (SQLiteCommand command = new SQLiteCommand(FileMetadata.CreateTable))
+            {
+                dmlManager.ExecuteNonQuery(command);
+            }
+            store = new SqliteMetadataStore<FileMetadata>(dmlManager) { TableName = "Files" };
+            store.DataFetched += (sender, e) => events.Add(e.Metadata);
+            store.DataFetchingCompleted += (sender, e) => events.Add("completed");
+        }
+
+        public void Dispose()
+        {
+            store.Dispose();
+            dmlManager.Dispose();
+        }
+
+        private static FileMetadata File(string name, int size)
+        {
+            return new FileMetadata { Name = name, Size = size, Created = Created, Kind = FileKind.Image };
+        }
+
+        private void AddFiles()
+        {
+            foreach (FileMetadata file in new[] { File("a.txt", 50), File("b.txt", 500), File("c.txt", 5000), File("d.txt", 150) })
+            {
+                store.AddMetadata(file, false);
+            }
+        }
+
+        private IEnumerable<string> Log()
+        {
+            return events.Select(e => e as string ?? string.Join(",", ((IList<FileMetadata>)e).Select(m => m.Name)));
+        }
+
+        private List<FileMetadata> FetchAll()
+        {
+            List<FileMetadata> rows = new List<FileMetadata>();
+            EventHandler<DataFetchedEventArgs<FileMetadata>> handler = (sender, e) => rows.AddRange(e.Metadata);
+            store.DataFetched += handler;
+            store.GetMetaDataAsync(-1);
+            store.DataFetched -= handler;
+            events.Clear();
+            return rows;
+        }
+
+        private string Names()
+        {
+            return string.Join(",", FetchAll().Select(m => m.Name));
+        }
+
+        [Fact]
+        public void AddMetadataInsertsRowAndRaisesDataAddedUnlessTold()
+        {
+            List<FileMetadata> added = new List<FileMetadata>();
+            store.DataAdded += (sender, e) => added.Add(e.Metadata);
+            FileMetadata first = File("a.txt", 50);
+
+            store.AddMetadata(first);
+            store.AddMetadata(File("b.txt", 500), false);
+
+            Assert.Same(first, Assert.Single(added));
+            Assert.Equal(new long[] { 1, 2 }, FetchAll().Select(m => m.Id));
+        }
+
+        [Fact]
+        public void GetMetaDataAsyncHandsOverEveryRowInBatches()
+        {
+            store.AddMetadata(new FileMetadata { Name = "it's.txt", Size = 7, Created = Created, Kind = FileKind.Text });
+            AddFiles();
+
+            store.GetMetaDataAsync(2);
+            Assert.Equal(new[] { "it's.txt,a.txt", "b.txt,c.txt", "d.txt", "completed" }, Log());
+
+            FileMetadata read = FetchAll()[0];
+            Assert.Equal(new object[] { 1L, "it's.txt", 7, Created, FileKind.Text },
+                         new object[] { read.Id, read.Name, read.Size, read.Created, read.Kind });
+
+            store.GetMetaDataAsync(-1);
+            Assert.Equal(new[] { "it's.txt,a.txt,b.txt,c.txt,d.txt", "completed" }, Log());
+        }
+
+        [Fact]
+        public void GetMetaDataAsyncWithFilterHandsOverMatchingRows()
+        {
+            AddFiles();
+
+            store.GetMetaDataAsync(Medium, 2);
+
+            Assert.Equal(new[] { "b.txt,c.txt", "d.txt", "completed" }, Log());
+        }
+
+        [Fact]
+        public void AbortFetchingRecordsStopsFurtherBatches()
+        {
+            AddFiles();
+            store.DataFetched += (sender, e) => store.AbortFetchingRecords();
+
+            store.GetMetaDataAsync(1);
+
+            Assert.Equal(new[] { "a.txt", "completed" }, Log());
+        }
+
+        [Fact]
+        public void UpdateMetadataChangesOnlyMatchingRow()
+        {
+            AddFiles();
+            FileMetadata b = FetchAll()[1];
+            b.Name = "e.txt";
+            b.Kind = FileKind.Text;
+
+            store.UpdateMetadata(b, new FileFilter("Id", "Id = " + b.Id, f => f.Id == b.Id));
+
+            List<FileMetadata> rows = FetchAll();
+            Assert.Equal("a.txt,e.txt,c.txt,d.txt", string.Join(",", rows.Select(m => m.Name)));
+            Assert.Equal(new[] { FileKind.Image, FileKind.Text, FileKind.Image, FileKind.Image }, rows.Select(m => m.Kind));
+        }
+
+        [Fact]
+        public void RemoveMetadataDeletesGivenItems()
+        {
+            AddFiles();
+            List<FileMetadata> rows = FetchAll();
+
+            store.RemoveMetadata(new[] { rows[0], rows[2] });
+
+            Assert.Equal("b.txt,d.txt", Names());
+            Assert.Throws<ArgumentNullException>(() => store.RemoveMetadata((IEnumerable<FileMetadata>)null));
+        }
+
+        [Fact]
+        public void RemoveMetadataWithFilterDeletesMatchingRows()
+        {
+            AddFiles();
+
+            store.RemoveMetadata(Medium);
+
+            Assert.Equal("a.txt", Names());
+        }
+    }
+}
