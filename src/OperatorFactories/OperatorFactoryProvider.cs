@@ -37,9 +37,7 @@ namespace OperatorFactories
 
         public IOperator<T> CreateXorOperator()
         {
-            // Callers get NotImplementedException here, so xor can't be combined through this
-            // provider.
-            throw new NotImplementedException("CreateXorOperator is not implemented");
+            return new OperatorFilter<T>(MetadataStore.OperatorFactory<T>.GetInstance().CreateXorOperator());
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace OperatorWrappers
 
         public override string ToString()
         {
-            return "||";
+            return "OR";
         }
     } // class OrOperator
 }

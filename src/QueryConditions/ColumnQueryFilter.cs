@@ -8,7 +8,7 @@ namespace QueryConditions
     /// Joins two filters with an operator, testing records in memory through Check and building
     /// query text through GetQueryCondition.
     /// </summary>
-    internal sealed class ColumnQueryFilter<TEntity> : MetadataStore.FBDB.Filter<TEntity> where TEntity : class
+    public sealed class ColumnQueryFilter<TEntity> : MetadataStore.FBDB.Filter<TEntity> where TEntity : class
     {
         private readonly IFilter<TEntity> _left;
 
@@ -38,9 +38,8 @@ namespace QueryConditions
 
         public override string GetQueryCondition()
         {
-            // The condition is left text, the operator's string form, then right text, with no
-            // spaces added.
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}{2}", ColumnQueryFilter<TEntity>.GetCondition(_left), _operator, ColumnQueryFilter<TEntity>.GetCondition(_right));
+            // Each side stays in parentheses, so a nested combination keeps its grouping.
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0}) {1} ({2})", ColumnQueryFilter<TEntity>.GetCondition(_left), _operator, ColumnQueryFilter<TEntity>.GetCondition(_right));
         }
 
         private static string GetCondition(IFilter<TEntity> o)

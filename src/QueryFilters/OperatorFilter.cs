@@ -22,12 +22,11 @@ namespace QueryFilters
         }
 
         /// <summary>
-        /// Contributes no text, so this wrapper adds nothing when its string form is placed in a
-        /// query condition.
+        /// Gives the wrapped operator's text, as evaluation is delegated to it.
         /// </summary>
         public override string ToString()
         {
-            return "";
+            return _operator.ToString();
         }
     }
 }

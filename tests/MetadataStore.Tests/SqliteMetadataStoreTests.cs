@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.Linq;
 using DatabaseManagerSQLite;
 using Metadata.Storage;
+using QueryConditions;
 using Xunit;
 
 namespace MetadataStore.Tests
@@ -15,6 +16,9 @@ namespace MetadataStore.Tests
     {
         private static readonly DateTime Created = new DateTime(2026, 12, 13, 10, 30, 15, 250);
         private static readonly FileFilter Medium = new FileFilter("Size", "Size > 100", f => f.Size > 100);
+        private static readonly FileFilter Big = new FileFilter("Size", "Size > 1000", f => f.Size > 1000);
+        private static readonly FileFilter NameA = new FileFilter("Name", "Name = 'a.txt'", f => f.Name == "a.txt");
+        private static readonly FileFilter NameC = new FileFilter("Name", "Name = 'c.txt'", f => f.Name == "c.txt");
 
         private readonly DMLManager dmlManager = new DMLManager("Data Source=:memory:");
         private readonly SqliteMetadataStore<FileMetadata> store;
@@ -69,6 +73,13 @@ namespace MetadataStore.Tests
         private string Names()
         {
             return string.Join(",", FetchAll().Select(m => m.Name));
+        }
+
+        private string Fetched(IFilter<FileMetadata> filter)
+        {
+            events.Clear();
+            store.GetMetaDataAsync(filter, -1);
+            return Log().First();
         }
 
         [Fact]
@@ -158,6 +169,36 @@ namespace MetadataStore.Tests
             store.RemoveMetadata(Medium);
 
             Assert.Equal("a.txt", Names());
+        }
+
+        [Fact]
+        public void CombinedFiltersCheckItems()
+        {
+            IOperatorFactory<FileMetadata> factory = store.OperatorFactory;
+            ColumnQueryFilter<FileMetadata> and = new ColumnQueryFilter<FileMetadata>(Medium, NameA, factory.CreateAndOperator());
+            ColumnQueryFilter<FileMetadata> or = new ColumnQueryFilter<FileMetadata>(Big, NameA, factory.CreateOrOperator());
+            ColumnQueryFilter<FileMetadata> xor = new ColumnQueryFilter<FileMetadata>(Medium, NameA, factory.CreateXorOperator());
+
+            Assert.True(and.Check(File("a.txt", 500)));
+            Assert.False(and.Check(File("b.txt", 500)));
+            Assert.True(or.Check(File("a.txt", 50)));
+            Assert.False(or.Check(File("b.txt", 50)));
+            Assert.True(xor.Check(File("b.txt", 500)));
+            Assert.False(xor.Check(File("a.txt", 500)));
+        }
+
+        [Fact]
+        public void GetMetaDataAsyncWithCombinedFiltersHandsOverMatchingRows()
+        {
+            AddFiles();
+            IOperatorFactory<FileMetadata> factory = store.OperatorFactory;
+            ColumnQueryFilter<FileMetadata> or = new ColumnQueryFilter<FileMetadata>(NameA, Big, factory.CreateOrOperator());
+
+            Assert.Equal("c.txt", Fetched(new ColumnQueryFilter<FileMetadata>(Medium, NameC, factory.CreateAndOperator())));
+            Assert.Equal("a.txt,c.txt", Fetched(or));
+            Assert.Equal("(Name = 'a.txt') OR (Size > 1000)", or.GetQueryCondition());
+            Assert.Equal("b.txt,d.txt", Fetched(new ColumnQueryFilter<FileMetadata>(Medium, NameC, factory.CreateXorOperator())));
+            Assert.Equal("c.txt", Fetched(new ColumnQueryFilter<FileMetadata>(or, Medium, factory.CreateAndOperator())));
         }
     }
 }
