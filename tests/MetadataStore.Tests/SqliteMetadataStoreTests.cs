@@ -59,13 +59,11 @@ namespace MetadataStore.Tests
             return events.Select(e => e as string ?? string.Join(",", ((IList<FileMetadata>)e).Select(m => m.Name)));
         }
 
-        private List<FileMetadata> FetchAll()
+        private IList<FileMetadata> FetchAll()
         {
-            List<FileMetadata> rows = new List<FileMetadata>();
-            EventHandler<DataFetchedEventArgs<FileMetadata>> handler = (sender, e) => rows.AddRange(e.Metadata);
-            store.DataFetched += handler;
+            events.Clear();
             store.GetMetaDataAsync(-1);
-            store.DataFetched -= handler;
+            IList<FileMetadata> rows = (IList<FileMetadata>)events[0];
             events.Clear();
             return rows;
         }
@@ -144,7 +142,7 @@ namespace MetadataStore.Tests
 
             store.UpdateMetadata(b, new FileFilter("Id", "Id = " + b.Id, f => f.Id == b.Id));
 
-            List<FileMetadata> rows = FetchAll();
+            IList<FileMetadata> rows = FetchAll();
             Assert.Equal("a.txt,e.txt,c.txt,d.txt", string.Join(",", rows.Select(m => m.Name)));
             Assert.Equal(new[] { FileKind.Image, FileKind.Text, FileKind.Image, FileKind.Image }, rows.Select(m => m.Kind));
         }
@@ -153,7 +151,7 @@ namespace MetadataStore.Tests
         public void RemoveMetadataDeletesGivenItems()
         {
             AddFiles();
-            List<FileMetadata> rows = FetchAll();
+            IList<FileMetadata> rows = FetchAll();
 
             store.RemoveMetadata(new[] { rows[0], rows[2] });
 
