@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Linq;
 using DatabaseManagerSQLite;
 using Metadata.Storage;
@@ -97,15 +98,16 @@ namespace MetadataStore.Tests
         [Fact]
         public void GetMetaDataAsyncHandsOverEveryRowInBatches()
         {
-            store.AddMetadata(new FileMetadata { Name = "it's.txt", Size = 7, Created = Created, Kind = FileKind.Text });
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            store.AddMetadata(new FileMetadata { Name = "it's.txt", Size = 7, Created = Created, Kind = FileKind.Text, Ratio = 0.5 });
             AddFiles();
 
             store.GetMetaDataAsync(2);
             Assert.Equal(new[] { "it's.txt,a.txt", "b.txt,c.txt", "d.txt", "completed" }, Log());
 
             FileMetadata read = FetchAll()[0];
-            Assert.Equal(new object[] { 1L, "it's.txt", 7, Created, FileKind.Text },
-                         new object[] { read.Id, read.Name, read.Size, read.Created, read.Kind });
+            Assert.Equal(new object[] { 1L, "it's.txt", 7, Created, FileKind.Text, 0.5 },
+                         new object[] { read.Id, read.Name, read.Size, read.Created, read.Kind, read.Ratio });
 
             store.GetMetaDataAsync(-1);
             Assert.Equal(new[] { "it's.txt,a.txt,b.txt,c.txt,d.txt", "completed" }, Log());
@@ -137,13 +139,13 @@ namespace MetadataStore.Tests
         {
             AddFiles();
             FileMetadata b = FetchAll()[1];
-            b.Name = "e.txt";
+            b.Name = null;
             b.Kind = FileKind.Text;
 
             store.UpdateMetadata(b, new FileFilter("Id", "Id = " + b.Id, f => f.Id == b.Id));
 
             IList<FileMetadata> rows = FetchAll();
-            Assert.Equal("a.txt,e.txt,c.txt,d.txt", string.Join(",", rows.Select(m => m.Name)));
+            Assert.Equal("a.txt,,c.txt,d.txt", string.Join(",", rows.Select(m => m.Name)));
             Assert.Equal(new[] { FileKind.Image, FileKind.Text, FileKind.Image, FileKind.Image }, rows.Select(m => m.Kind));
         }
 
@@ -151,9 +153,10 @@ namespace MetadataStore.Tests
         public void RemoveMetadataDeletesGivenItems()
         {
             AddFiles();
+            store.AddMetadata(File(null, 9));
             IList<FileMetadata> rows = FetchAll();
 
-            store.RemoveMetadata(new[] { rows[0], rows[2] });
+            store.RemoveMetadata(new[] { rows[0], rows[2], rows[4] });
 
             Assert.Equal("b.txt,d.txt", Names());
             Assert.Throws<ArgumentNullException>(() => store.RemoveMetadata((IEnumerable<FileMetadata>)null));

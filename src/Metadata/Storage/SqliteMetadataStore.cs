@@ -118,14 +118,16 @@ namespace Metadata.Storage
 		private static object FormatValue(object value)
 		{
 			object formatted;
-			if (value is string)
+			if (value == null)
+				formatted = "NULL";
+			else if (value is string)
 				formatted = "'" + ((string)value).Replace("'", "''") + "'";
 			else if (value is DateTime)
 				formatted = "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff",CultureInfo.InvariantCulture) + "'";
 			else if (value is Enum)
-				formatted = (Int32)value;
+				formatted = Convert.ToString((Int32)value, CultureInfo.InvariantCulture);
 			else
-				formatted = value;
+				formatted = Convert.ToString(value, CultureInfo.InvariantCulture);
 			return formatted;
 		}
 		
@@ -151,9 +153,10 @@ namespace Metadata.Storage
 			object[] attributes = property.GetCustomAttributes(true); 
 			if (attributes.Length != 0)
 			{
+				object value = property.GetValue(item, null);
 				return 
-					(((ColumnNameAttribute)attributes[0]).ColumnName + " = " + 
-					 FormatValue(property.GetValue(item, null)));
+					(((ColumnNameAttribute)attributes[0]).ColumnName + (value == null ? " IS " : " = ") + 
+					 FormatValue(value));
 			} 
 			return null;
 		}
@@ -263,7 +266,15 @@ namespace Metadata.Storage
 			}
 			
 			string columnName = ((ColumnNameAttribute)attributes[0]).ColumnName;
-			property.SetValue(metadata, row[columnName], null);
+			object value = row[columnName];
+			Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+			if (value == DBNull.Value)
+				value = null;
+			else if (type.IsEnum)
+				value = Enum.ToObject(type, value);
+			else if (!type.IsInstanceOfType(value))
+				value = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+			property.SetValue(metadata, value, null);
 		}
 		#endregion
 		
