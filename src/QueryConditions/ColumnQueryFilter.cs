@@ -8,7 +8,7 @@ namespace QueryConditions
     /// Joins two filters with an operator, testing records in memory through Check and building
     /// query text through GetQueryCondition.
     /// </summary>
-    public sealed class ColumnQueryFilter<TEntity> : MetadataStore.FBDB.Filter<TEntity> where TEntity : class
+    public sealed class ColumnQueryFilter<TEntity> : Filter<TEntity> where TEntity : class
     {
         private readonly IFilter<TEntity> _left;
 
@@ -16,18 +16,18 @@ namespace QueryConditions
 
         private readonly IFilter<TEntity> _right;
 
-        public ColumnQueryFilter(IFilter<TEntity> o, IFilter<TEntity> al, IOperator<TEntity> am)
+        public ColumnQueryFilter(IFilter<TEntity> left, IFilter<TEntity> right, IOperator<TEntity> op)
         {
-            this._left = o;
-            this._right = al;
-            this._operator = am;
+            this._left = left;
+            this._right = right;
+            this._operator = op;
         }
 
         public override string ColumnName
         {
             get
             {
-                throw new System.NotImplementedException();
+                throw new NotImplementedException();
             }
         }
 
@@ -39,14 +39,14 @@ namespace QueryConditions
         public override string GetQueryCondition()
         {
             // Each side stays in parentheses, so a nested combination keeps its grouping.
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0}) {1} ({2})", ColumnQueryFilter<TEntity>.GetCondition(_left), _operator, ColumnQueryFilter<TEntity>.GetCondition(_right));
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0}) {1} ({2})", GetCondition(_left), _operator, GetCondition(_right));
         }
 
-        private static string GetCondition(IFilter<TEntity> o)
+        private static string GetCondition(IFilter<TEntity> filter)
         {
             // Both sides must implement IQueryConditionBuilder; any other filter makes this cast
             // throw InvalidCastException.
-            return ((IQueryConditionBuilder)o).GetQueryCondition();
+            return ((IQueryConditionBuilder)filter).GetQueryCondition();
         }
     }
 }

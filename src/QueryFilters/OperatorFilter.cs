@@ -11,9 +11,9 @@ namespace QueryFilters
     {
         private readonly IOperator<TEntity> _operator;
 
-        public OperatorFilter(IOperator<TEntity> o)
+        public OperatorFilter(IOperator<TEntity> op)
         {
-            this._operator = o;
+            this._operator = op;
         }
 
         public override bool Evaluate(IFilter<TEntity> filter, IFilter<TEntity> nextFilter, TEntity currentEntity)
