@@ -24,11 +24,11 @@ namespace OperatorWrappers
         /// <summary>
         /// Comparison function, or Condition checker.
         /// </summary>
-        public override bool Evaluate(IFilter<T> firstFilter, IFilter<T> secondFilter, T i)
+        public override bool Evaluate(IFilter<T> firstFilter, IFilter<T> secondFilter, T item)
         {
             // The result depends entirely on the wrapped operator; this class adds no logic of its
             // own.
-            return baseOperator.Evaluate(firstFilter, secondFilter, i);
+            return baseOperator.Evaluate(firstFilter, secondFilter, item);
         }
 
         public override string ToString()

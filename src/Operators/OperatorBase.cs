@@ -17,9 +17,9 @@ namespace Operators
         /// </summary>
         /// <param name="firstFilter">First filter by which filtering is done</param>
         /// <param name="secondFilter">Second filter by which filtering is done</param>
-        /// <param name="i">Item that returned conditions are checked against</param>
+        /// <param name="item">Item that returned conditions are checked against</param>
         /// <returns>Returns the result of combining both conditions with the operator.</returns>
-        public abstract bool Evaluate(IFilter<T> firstFilter, IFilter<T> secondFilter, T i);
+        public abstract bool Evaluate(IFilter<T> firstFilter, IFilter<T> secondFilter, T item);
 
         /// <summary>
         /// Every operator must give its own symbol, so a combined condition can show which operator

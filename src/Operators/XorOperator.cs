@@ -8,9 +8,9 @@ namespace Operators
     internal sealed class XorOperator<T> : OperatorBase<T>
         where T : class
     {
-        public override bool Evaluate(IFilter<T> firstFilter, IFilter<T> secondFilter, T i)
+        public override bool Evaluate(IFilter<T> firstFilter, IFilter<T> secondFilter, T item)
         {
-            return firstFilter.Check(i) != secondFilter.Check(i);
+            return firstFilter.Check(item) != secondFilter.Check(item);
         }
 
         public override string ToString()
