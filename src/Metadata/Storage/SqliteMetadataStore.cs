@@ -138,14 +138,11 @@ namespace Metadata.Storage
 		
 		private static IEnumerable<String> GetRemovalConditions(TMetadata item)
 		{
-			{
-				var itemToRemove = item;
-				PropertyInfo[] properties = typeof(TMetadata).GetProperties();
-				return
-					properties.Select(property => BuildCondition(itemToRemove, property))
-						.Where(condition => (condition != null))
-						.ToList();
-			} 
+			PropertyInfo[] properties = typeof(TMetadata).GetProperties();
+			return
+				properties.Select(property => BuildCondition(item, property))
+					.Where(condition => (condition != null))
+					.ToList();
 		}
 		
 		private static string BuildCondition(TMetadata item, PropertyInfo property) 
@@ -177,14 +174,11 @@ namespace Metadata.Storage
 		
 		private static IEnumerable<String> GetAssignments(TMetadata item)
 		{
-			{
-				var metadata = item;
-				PropertyInfo[] properties = typeof(TMetadata).GetProperties();
-				return
-					properties.Select(prop => BuildAssignment(metadata, prop))
-						.Where(indCnd => (indCnd != null))
-						.ToList();
-			} 
+			PropertyInfo[] properties = typeof(TMetadata).GetProperties();
+			return
+				properties.Select(property => BuildAssignment(item, property))
+					.Where(assignment => (assignment != null))
+					.ToList();
 		}
 		
 		private static string BuildAssignment(TMetadata metadata, PropertyInfo property) 
